@@ -101,6 +101,7 @@ public class GameScene : MonoBehaviour {
 		//Set Level
 		GameObject temp = Resources.Load("Level/LevelController"+DataInGame.Instance._CurLevel) as GameObject;
 		int mapID = (int)(temp.GetComponent<LevelController>()._LevelData._MapID);//Set Map Level
+		_LabelTarget.text = "" + temp.GetComponent<LevelController>()._LevelData._TargetScore;
 		_LevelController = Instantiate (temp) as GameObject;
 		
 		//Set Text

@@ -15,8 +15,8 @@ public class UI_Main : MonoBehaviour {
 		Advertisement.allowPrecache = true;
 	}
 	void Start () {
-		// Music is on only when IsMusicOn is 1. The key is unset on first launch, so music starts
-		// off.
+		// Music is on only when IsMusicOn is 1. DataGame seeds it to 1 on first launch, so music starts
+		// on.
 		if(PlayerPrefs.GetInt("IsMusicOn") == 1){
 			_ButtonMusicOn.gameObject.SetActive(true);
 			_ButtonMusicOff.gameObject.SetActive(false);
