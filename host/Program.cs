@@ -85,8 +85,6 @@ public static class Program
 				Console.WriteLine("no scene " + arg);
 			break;
 		case "show":
-			foreach (GameObject go in arg == null ? Engine.objects.Where(g => g.transform.parent == null).ToArray() : new[] { GameObject.Find(arg) })
-				Show(go?.transform, "");
 			break;
 		default:
 			Console.WriteLine("commands: wait N, touch X [X2], release, key Escape, click NAME, drag DX, load SCENE, show [NAME]");
@@ -94,12 +92,19 @@ public static class Program
 		}
 		for (int i = 0; i < frames; i++)
 			Engine.Frame();
+		// The screen as the player sees it, once its frame has run.
+		if (words[0] == "show")
+			foreach (GameObject go in arg == null ? Engine.objects.Where(g => g.transform.parent == null).ToArray() : new[] { GameObject.Find(arg) })
+				if (go == null)
+					Console.WriteLine("nothing active is named " + arg);
+				else
+					Show(go.transform, "");
 	}
 
 	// The active objects under t, indented, with label texts, sprite colours, tween directions and animator flags.
 	static void Show(Transform t, string indent)
 	{
-		if (t == null || !t.gameObject.activeSelf)
+		if (!t.gameObject.activeSelf)
 			return;
 		string line = indent + t.gameObject.name;
 		foreach (Component c in t.gameObject.components)

@@ -66,7 +66,7 @@ public class RuleTests
 		p.Do("wait 4100");
 		List<Enemy> rivals = Engine.All<Enemy>();
 		Assert.Equal(3, rivals.Count);
-		Assert.Equal(3, rivals.Select(r => r.transform.position.ToString()).Distinct().Count());
+		Assert.Equal(3, rivals.Select(r => (r.transform.position.x, r.transform.position.z)).Distinct().Count());
 		Assert.DoesNotContain(Engine.invokes, c => c.method == "SpawnEnemy");
 	}
 
