@@ -71,7 +71,7 @@ public static class Program
 		case "click":
 			Clickable button = GameObject.Find(arg)?.GetComponent<Clickable>();
 			if (button != null)
-				button.Click?.Invoke();
+				button.touched = true;
 			else
 				GUI.clicked = arg;
 			break;

@@ -3,10 +3,20 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// A button: the interface kit calls Click when it is touched while active.
+// A button: the interface kit calls Click in the update of the frame in which it is touched while active.
 public class Clickable : MonoBehaviour
 {
 	public Action Click;
+	internal bool touched;
+
+	void Update()
+	{
+		if (touched)
+		{
+			touched = false;
+			Click?.Invoke();
+		}
+	}
 }
 
 public static class Scenes
@@ -184,7 +194,7 @@ public static class Scenes
 		ui._ScrollView = Add<UIScrollView>("ScrollView", t);
 		Transform grid = Make("Grid", ui._ScrollView.transform).transform;
 		for (int i = 1; i <= 10; i++)
-			Add<UISprite>("Sprite" + i, grid);
+			Add<UISprite>("Sprite" + i, grid).transform.localPosition = new Vector3(800 * (i - 1), 0, 0);
 		ui._ButtonStart = Button("Button_Start", t, ui.Button_StartGame);
 		ui._ButtonSelect = Button("Button_Select", t, ui.Button_Select, false);
 		ui._ButtonUnlock = Button("Button_Unlock", t, ui.Button_Unlock, false);
