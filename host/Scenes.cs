@@ -194,7 +194,7 @@ public static class Scenes
 		ui._ScrollView = Add<UIScrollView>("ScrollView", t);
 		Transform grid = Make("Grid", ui._ScrollView.transform).transform;
 		for (int i = 1; i <= 10; i++)
-			Add<UISprite>("Sprite" + i, grid).transform.localPosition = new Vector3(800 * (i - 1), 0, 0);
+			With<UISprite>(Make("Sprite" + i, grid, 800 * (i - 1)).transform);
 		ui._ButtonStart = Button("Button_Start", t, ui.Button_StartGame);
 		ui._ButtonSelect = Button("Button_Select", t, ui.Button_Select, false);
 		ui._ButtonUnlock = Button("Button_Unlock", t, ui.Button_Unlock, false);
