@@ -50,8 +50,11 @@ public class AudioController : MonoBehaviour {
 	AudioSource _ASSFXUnlock;
 
 	void Awake() {
-		// Awake takes over the static reference, so the most recently awakened controller becomes
-		// Instance.
+		// The first controller stays Instance; a later one, as in a scene loaded again, removes itself.
+		if (_Instance != null && _Instance != this) {
+			Destroy (this);
+			return;
+		}
 		_Instance = this;
 		DontDestroyOnLoad (_Instance.gameObject);
 

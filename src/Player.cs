@@ -32,7 +32,13 @@ public class Player : MonoBehaviour {
 	}
 	
 	void Update () {
-		
+		// The tap that starts the game is read here, as a frame may run no physics step.
+		if(Input.touchCount > 0){
+			if(Input.GetTouch(0).phase == TouchPhase.Began && !GameScene._Instance._IsGameStart){
+				GameScene._Instance.GameStart();
+				Debug.Log("GameStart");
+			}
+		}
 	}
 
 	/// <summary>
@@ -43,13 +49,6 @@ public class Player : MonoBehaviour {
 		// Input is ignored once the game is over, so speed freezes at its crash value.
 		if(GameScene._Instance._IsGameOver){
 			return;
-		}
-
-		if(Input.touchCount > 0){
-			if(Input.GetTouch(0).phase == TouchPhase.Began && !GameScene._Instance._IsGameStart){
-				GameScene._Instance.GameStart();
-				Debug.Log("GameStart");
-			}
 		}
 
 		if(GameScene._Instance._IsGameStart){

@@ -67,6 +67,7 @@ public class UI_Level : MonoBehaviour {
 
 	public void Button_StartGame(string levelID){
 		AndroidSDK.Instance.closeBanner();
+		DataInGame.Instance._CurLevel = int.Parse(levelID);
 		Application.LoadLevel("GameScene");
 	}
 

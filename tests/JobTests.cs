@@ -97,6 +97,10 @@ public class JobTests
 		p.Do("click ButtonLevel2", "wait 1");
 		Assert.Contains("StartLevel 2", p.Output);
 		Assert.Equal("3", Play.Text("Label_Target"));
+		p.Do("load UILevel", "wait 1");
+		Play.Find("UI Root").GetComponent<UI_Level>().Button_StartGame("1");
+		p.Do("wait 1");
+		Assert.Equal("2", Play.Text("Label_Target"));
 	}
 
 	[Fact]
@@ -171,6 +175,8 @@ public class JobTests
 		var sources = Play.Find("GameGlobalController").components.OfType<AudioSource>().ToList();
 		Assert.Equal(11, sources.Count);
 		Assert.All(sources, s => Assert.Equal(0, s.volume));
+		Object.Instantiate(Resources.Load("GameGlobalController"));
+		Assert.Equal(1, p.Count("[audio] MusicBackground"));
 		p.Menu().Do("click Button_Play");
 		Assert.Equal(new[] { 0.2f, 1, 1, 1, 0.8f, 0.6f, 0.2f, 1, 1, 1, 1 }, sources.Select(s => s.volume));
 		Assert.Contains("[audio] SFXButtonClick at volume 1", p.Output);

@@ -16,7 +16,17 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		static bool Alive(Object o) { return (object)o != null && !o._Destroyed; }
 
-		public static void Destroy(Object o) { Engine.doomed.Add((GameObject)o); }
+		// A component goes at once; an object at the end of the frame.
+		public static void Destroy(Object o)
+		{
+			if (o is Component c)
+			{
+				c._Destroyed = true;
+				c.gameObject.components.Remove(c);
+			}
+			else
+				Engine.doomed.Add((GameObject)o);
+		}
 
 		public static void DontDestroyOnLoad(Object o) { ((GameObject)o)._Keep = true; }
 
