@@ -126,7 +126,7 @@ public class Player : MonoBehaviour {
 				if(!_SpeedSoundEnable){ _SpeedSoundEnable = true; }
 				// With no touch, speed eases back to _SpeedNormal. Above 1 it falls by 0.03 but
 				// never below 1; at or below 1 it rises by 0.02 up to 1.
-				if(transform.parent.GetComponent<RotateObject>()._RotateSpeed > 1){
+				if(transform.parent.GetComponent<RotateObject>()._RotateSpeed > _SpeedNormal){
 					transform.parent.GetComponent<RotateObject>()._RotateSpeed = Mathf.Clamp(transform.parent.GetComponent<RotateObject>()._RotateSpeed - _Dec, _SpeedNormal, _SpeedMax);
 				}
 				else {
